@@ -1,0 +1,150 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class touchScript : MonoBehaviour
+{
+	public float colourChangeTime;
+	public float realTime;
+	public static int tapped;
+	public static bool readyToTap;
+	public static bool earlyTap;
+	public static bool finishedAverage;
+    public bool finishedAverage02;
+	public GameObject UIForeground;
+	public GameObject UIBackground;
+	public MonoBehaviour foregroundImage;
+	public MonoBehaviour backgroundImage;
+	public static float reflex;
+	public GameObject interSceneStorage;
+	public Text roundInd;
+	public int maxGames;
+	public int currentGame;
+	public float[] reactionArray;
+	public bool homeTapped;
+	
+	public virtual void Start()
+	{
+		if (PlayerPrefs.GetInt("main01.maxGames") != 0)
+		{
+			maxGames = PlayerPrefs.GetInt("main01.maxGames");
+		}
+		else
+		{
+			PlayerPrefs.SetInt("main01.maxGames", 3);
+			maxGames = PlayerPrefs.GetInt("main01.maxGames");
+		}
+		reactionArray = new float[maxGames];
+		LoadLevel();
+		roundInd = (Text)GameObject.Find("roundInd").GetComponent(typeof(Text));
+		roundInd.text = "0/" + maxGames;
+		homeTapped = false;
+	}
+	
+	public virtual void Update()
+	{
+		realTime += Time.deltaTime;
+		if (Input.GetKey(KeyCode.Escape))
+		{
+			Application.LoadLevel("menuScene");
+		}
+		bool ad = false;
+		// The cue shows once realTime passes colourChangeTime, unless the home button is being
+		// held.
+		if (!(realTime < colourChangeTime) && (ad == false) && homeTapped == false)
+		{
+			readyToTap = true;
+			if (tapped == 0)
+			{
+				((UnityEngine.UI.Image)foregroundImage).enabled = true;
+			}
+			ad = true;
+		}
+		// Taps in the first 0.3 s of a round are ignored, so the tap that ended the previous round
+		// does not count again.
+		if (Input.GetMouseButtonDown(0) && (realTime < 0.3f) == false && homeTapped == false)
+		{
+			if (readyToTap == true)
+			{
+				reflex = realTime - colourChangeTime;
+				tapped += 1;
+				readyToTap = false;
+				((UnityEngine.UI.Image)foregroundImage).enabled = false;
+				AdvanceLevel();
+				LoadLevel();
+			}
+			// A tap before the cue is only flagged as early; it does not end the round.
+			if (!(realTime > colourChangeTime) && realTime != 0 && homeTapped == false)
+			{
+				earlyTap = true;
+			}
+		}
+	}
+	
+	public virtual void GoingHome(string upDown)
+	{
+		if (upDown == "down")
+		{
+			homeTapped = true;
+		}
+		else
+		{
+			homeTapped = false;
+		}
+	}
+	
+	public virtual void AdvanceLevel()
+	{
+		currentGame++;
+		roundInd.text = currentGame + "/" + maxGames;
+		// currentGame is raised before the write, so round 1 goes into slot 0.
+		reactionArray[currentGame - 1] = reflex;
+	}
+	
+	public virtual void LoadLevel()
+	{
+		realTime = 0;
+		readyToTap = false;
+		// The cue comes a random 0.9 to 4 s after the round starts.
+		colourChangeTime = UnityEngine.Random.Range(0.9f, 4);
+		tapped = 0;
+		earlyTap = false;
+		interSceneStorage = (GameObject.Find("DataStorage"));
+		UIForeground = (GameObject.Find("UIForeground"));
+		foregroundImage = (Image)UIForeground.GetComponent(typeof(Image));
+		((UnityEngine.UI.Image)foregroundImage).enabled = false;
+		UIBackground = (GameObject.Find("UIBackground"));
+		backgroundImage = (Image)UIBackground.GetComponent(typeof(Image));
+		((UnityEngine.UI.Image)backgroundImage).enabled = true;
+		((Text)GameObject.Find("upperInstruction").GetComponent(typeof(Text))).enabled = true;
+		((Text)GameObject.Find("upperInstruction").GetComponent(typeof(Text))).text = "Tap when White!";
+		((Text)GameObject.Find("upperInstruction").GetComponent(typeof(Text))).color = Color.white;
+		((Text)GameObject.Find("roundInd").GetComponent(typeof(Text))).color = Color.white;
+		// When all rounds are done, the reaction times are added to the stored totals and the
+		// finish scene is loaded.
+		if (currentGame >= maxGames)
+		{
+			// DataStorage is kept across the load so the finish scene can read the result.
+			DontDestroyOnLoad((interSceneStorage));
+			float tempAverage = PlayerPrefs.GetFloat("main01.TotalSeconds");
+			for (int i = 0; i < (reactionArray).Length; i++)
+			{
+				tempAverage = tempAverage + reactionArray[i];
+			}
+			PlayerPrefs.SetFloat("main01.TotalSeconds", tempAverage);
+			int tempTotal = PlayerPrefs.GetInt("main01.TotalGames");
+			// TotalGames counts rounds, not sessions, so TotalSeconds / TotalGames gives seconds
+			// per round.
+			tempTotal = tempTotal + maxGames;
+			PlayerPrefs.SetInt("main01.TotalGames", tempTotal);
+			finishedAverage = true;
+            finishedAverage02 = true;
+			dataStorage.sceneNumber = 1;
+			dataStorage.interSceneReflex = reflex;
+			Application.LoadLevel("finishScene");
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
