@@ -46,10 +46,10 @@ public class main05 : MonoBehaviour {
 			maxGameNumber = PlayerPrefs.GetInt("main05.maxGames") + 1;
 		}
 		else{
-			// The 6 default is not raised by one, so the default run has one game less than a
+			// The 6 default is raised by one too, so the default run plays as many games as a
 			// stored 6.
 			PlayerPrefs.SetInt("main05.maxGames",6);
-			maxGameNumber = PlayerPrefs.GetInt("main05.maxGames");
+			maxGameNumber = PlayerPrefs.GetInt("main05.maxGames") + 1;
 		}
 		
 		if(PlayerPrefs.GetInt("main05.tiles") != 0){

@@ -55,11 +55,10 @@ public class main06Script : MonoBehaviour {
 
 
 		if (PlayerPrefs.GetFloat ("main06.penalty") != 0) {
-			// The stored value is in milliseconds and is divided by 1000 to get seconds. The
-			// default 0.75 gives 0.00075s, which is shown as "0.75ms penalty".
+			// The stored value is in milliseconds and is divided by 1000 to get seconds.
 			penaltyAmount = PlayerPrefs.GetFloat ("main06.penalty")/1000;
 		} else {
-			PlayerPrefs.SetFloat("main06.penalty",0.75f);
+			PlayerPrefs.SetFloat("main06.penalty",750);
 			penaltyAmount = PlayerPrefs.GetFloat ("main06.penalty")/1000;
 		}
 
@@ -102,8 +101,7 @@ public class main06Script : MonoBehaviour {
 				p1_colour = 10;
 				p1_correct = true;
 
-				// currentGame starts at 0 unless set in the Inspector, so index currentGame-1 is
-				// out of range until LoadLevel has run at least once.
+				// currentGame starts at 1, its value in the Inspector, so round 1 goes into slot 0.
 				p1_reflexArray[currentGame-1] = p1_reflex1;
 				
 				float p1_reflexSum = 0;

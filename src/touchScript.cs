@@ -126,9 +126,11 @@ public class touchScript : MonoBehaviour
 			// DataStorage is kept across the load so the finish scene can read the result.
 			DontDestroyOnLoad((interSceneStorage));
 			float tempAverage = PlayerPrefs.GetFloat("main01.TotalSeconds");
+			float gameSeconds = 0;
 			for (int i = 0; i < (reactionArray).Length; i++)
 			{
 				tempAverage = tempAverage + reactionArray[i];
+				gameSeconds = gameSeconds + reactionArray[i];
 			}
 			PlayerPrefs.SetFloat("main01.TotalSeconds", tempAverage);
 			int tempTotal = PlayerPrefs.GetInt("main01.TotalGames");
@@ -139,7 +141,8 @@ public class touchScript : MonoBehaviour
 			finishedAverage = true;
             finishedAverage02 = true;
 			dataStorage.sceneNumber = 1;
-			dataStorage.interSceneReflex = reflex;
+			// The results screen reads the mean of this game's rounds.
+			dataStorage.interSceneReflex = gameSeconds / reactionArray.Length;
 			Application.LoadLevel("finishScene");
 		}
 	}
