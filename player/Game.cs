@@ -33,7 +33,8 @@ public static partial class Game
 	{
 		string[] words = line.Trim().Split(' ', 3);
 		string scene = Application.loadedLevelName;
-		float x, y;
+		float x, y, value;
+		KeyCode key;
 		switch (words[0])
 		{
 			case "tap" when words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y):
@@ -54,16 +55,16 @@ public static partial class Game
 			case "type" when words.Length > 1 && GameObject.Find(words[1]) != null:
 				GameObject.Find(words[1]).GetComponent<InputField>().text = words.Length > 2 ? words[2] : "";
 				break;
-			case "slide":
+			case "slide" when words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value) && Object.FindObjectsOfType<sliderScript>().Length > 0:
 				sliderScript slider = Object.FindObjectsOfType<sliderScript>()[0];
-				slider.slider.value = float.Parse(words[1], CultureInfo.InvariantCulture);
+				slider.slider.value = value;
 				slider.InputChanged();
 				break;
-			case "key":
-				Input.Press(Enum.Parse<KeyCode>(words[1]));
+			case "key" when words.Length > 1 && Enum.TryParse(words[1], out key) && Enum.IsDefined(key):
+				Input.Press(key);
 				break;
-			case "wait":
-				for (int i = Mathf.RoundToInt(float.Parse(words[1], CultureInfo.InvariantCulture) / Step); i > 1; i--) Application.Frame(Step);
+			case "wait" when words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value):
+				for (int i = Mathf.RoundToInt(value / Step); i > 1; i--) Application.Frame(Step);
 				break;
 			case "show":
 			case "":

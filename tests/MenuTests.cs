@@ -24,6 +24,15 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void ACommandThatCantBeDoneIsAnsweredAndTheNextRuns()
+	{
+		Assert.True(Do("slide 0.5", "wait abc", "key Enter"));
+		Assert.Equal("Can't do 'slide 0.5' here: no such command or object.\nCan't do 'wait abc' here: no such command or object.\nCan't do 'key Enter' here: no such command or object.\n", output.ToString().Replace("\r", ""));
+		Do("press panel01");
+		Assert.Equal("main01", Scene);
+	}
+
+	[Fact]
 	public void FitterFollowsTheScreensRatio()
 	{
 		Assert.Equal(1080f / 1920, Find<AspectRatioFitter>().aspectRatio);

@@ -58,9 +58,11 @@ public class SettingsTests : Play
 	[Fact]
 	public void PenaltySliderSnapsToFiftyMillisecondsAndIsStored()
 	{
-		Open("button6");
+		Do("press button6", "show");
 		Assert.Equal("Incorrect Penalty", TextOf("slider_Text"));
 		Assert.Equal(0.75f, GameObject.Find("Slider").GetComponent<Slider>().value);
+		Do("slide 0.4");
+		Assert.Equal("400ms", TextOf("valueIndicator"));
 		Do("slide 0.02");
 		Assert.Equal("50ms", TextOf("valueIndicator"));
 		Do("slide 0.33");

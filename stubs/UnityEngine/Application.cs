@@ -64,6 +64,23 @@ namespace UnityEngine
 			}
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			StartNew();
+			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) if (b.enabled) Callback(b, "Update");
+			foreach (Call call in invokes.FindAll(call => call.due <= Time.time))
+			{
+				invokes.Remove(call);
+				if (GameObject.live.Contains(call.target.gameObject)) Callback(call.target, call.method);
+			}
+			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) if (b.enabled) Callback(b, "OnGUI");
+			// Objects made during Update, an Invoke or OnGUI are started before the frame ends, so
+			// the next frame's input finds them ready.
+			StartNew();
+			Input.EndFrame();
+		}
+
+		// Start once for each behaviour not yet started, and for those the Starts make.
+		static void StartNew()
+		{
 			MonoBehaviour[] started;
 			while ((started = Array.FindAll(Object.FindObjectsOfType<MonoBehaviour>(), b => !b.started)).Length > 0)
 			{
@@ -73,14 +90,6 @@ namespace UnityEngine
 					Callback(b, "Start");
 				}
 			}
-			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) if (b.enabled) Callback(b, "Update");
-			foreach (Call call in invokes.FindAll(call => call.due <= Time.time))
-			{
-				invokes.Remove(call);
-				if (GameObject.live.Contains(call.target.gameObject)) Callback(call.target, call.method);
-			}
-			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) if (b.enabled) Callback(b, "OnGUI");
-			Input.EndFrame();
 		}
 
 		// Callbacks are found by name; an exception is logged and the frame goes on, as in Unity.
