@@ -105,7 +105,9 @@ public static partial class Game
 				foreach (string p in new[] { "p1", "p2" })
 				{
 					Add<Image>(p + "_early").enabled = false;
-					Add<Text>(p + "_earlyText").enabled = false;
+					Text early = Add<Text>(p + "_earlyText");
+					early.text = "Too Early!";
+					early.enabled = false;
 					Add<Text>(p + "_earlyText_penalty").enabled = false;
 				}
 				Add("p1_red", () => duel.P1("0"));

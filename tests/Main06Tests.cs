@@ -48,6 +48,7 @@ public class Main06Tests : Play
 	{
 		main06Script duel = Find<main06Script>();
 		Do("press p1_red");
+		Assert.Equal("Too Early!", TextOf("p1_earlyText"));
 		Assert.True(Shown("p1_earlyText_penalty"));
 		Assert.Equal("750.00ms penalty", TextOf("p1_earlyText_penalty"));
 		Assert.Equal(750, PlayerPrefs.GetFloat("main06.penalty"));
