@@ -175,7 +175,7 @@ public class PanelReflexScript : MonoBehaviour
 		tapCount = 0;
 		
 		if (!missed && !earlyTap) {
-			topInstruction.text = "Again...";
+			topInstruction.text += " Again...";
 
 			// Each successful round is added to the lifetime totals one at a time, not the series
 			// average.

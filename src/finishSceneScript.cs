@@ -95,8 +95,8 @@ public class finishSceneScript : MonoBehaviour {
 				fastestNumber.text = "You were " + slowerThisTime.ToString("f0") + "ms slower than your fastest time.";
 			}
 			else{
-				// In this branch slowerThisTime still holds the gap to the all-time average, not
-				// to the previous fastest.
+				slowerThisTime = displayedFastest*1000 - dataStorage.interSceneReflex*1000;
+				slowerThisTime = Mathf.Abs(slowerThisTime);
 				fastestNumber.text = "You were " + slowerThisTime.ToString("f0") + "ms faster than your previous fastest time.";
 				// This whole block runs every frame, so the record is written again on each
 				// Update.

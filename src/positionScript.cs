@@ -275,7 +275,7 @@ public class positionScript : MonoBehaviour {
 					// Together with the increment above, one correct tap lifts tapCount to 2,
 					// which triggers LoadLevel below.
 					tapCount = tapCount + 1;
-				} else if (wrongColour == false && gameEnd == false) {
+				} else if (wrongColour == false && gameEnd == false && realTime < colourChangeTime) {
 					earlyTap = true;
 					topInstruction.text = "Too Early!";
 					gamesPlayed = 0;

@@ -423,8 +423,8 @@ public class positionScript_main03 : MonoBehaviour
 					}
 				}
 
-				// reflex1 stays 0 until a correct tile is hit, so a tap before the colour, or one
-				// that misses every tile, lands in the early-tap branch.
+				// reflex1 stays 0 until a correct tile is hit; only a tap before the colour lands in
+				// the early-tap branch.
 				if ((reflex1 != 0) && (!gameEnd)) {
 					((Graphic)topInstruction).color = Color.white;
 					topInstruction.text = (reflex1 * 1000f).ToString("f0") + "ms";
@@ -441,7 +441,7 @@ public class positionScript_main03 : MonoBehaviour
 					// the round in this same frame.
 					tapCount = tapCount + 1;
 				}
-				else if (!wrongColour && !gameEnd){
+				else if (!wrongColour && !gameEnd && realTime < colourChangeTime){
 					earlyTap = true;
 					topInstruction.text = "Too Early!";
 					gamesPlayed = 0;

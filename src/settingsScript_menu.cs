@@ -18,6 +18,7 @@ public class settingsScript_menu : MonoBehaviour {
 		
 		//ready for next scene
 		interSceneSettings.sceneNumber = 0;
+		sceneNumber = 0;
 	}
 	
 	public void Update() {

@@ -20,6 +20,7 @@ public class Main04Tests : Play
 		{
 			WaitFor(() => PanelShown());
 			Do("wait 0.1", "tap panel01");
+			Assert.Equal((Find<PanelReflexScript>().reflex1 * 1000).ToString("f2") + "ms Again...", TextOf("upperInstruction"));
 			Assert.Equal(round + "/5", TextOf("roundInd"));
 		}
 		Do("wait 0.1");
