@@ -25,16 +25,14 @@ public class GUIScript : MonoBehaviour {
 	}
 	
 	public virtual void OnGUI(){
-		bool b = true;
-		
 		// OnGUI can run several times per frame, so these checks repeat until the scene changes.
-		if (touchScript.readyToTap == b){
+		if (touchScript.readyToTap){
 			topInstruction.text = "Tap Now!";
 			topInstruction.color = Color.black;
 			roundInd.color = Color.black;
 		}
 		
-		if (touchScript.earlyTap == b){
+		if (touchScript.earlyTap){
 			topInstruction.text = "Too Early!";
 			// This can queue the reload more than once while earlyTap stays true, and main01 is
 			// loaded whatever mode is playing.

@@ -111,8 +111,6 @@ public class PanelReflexScript : MonoBehaviour
 
 	public void Update()
 	{
-		bool trueBool = true;
-
 		realTime += Time.deltaTime;
 
 		if (Input.GetKey (KeyCode.Escape)) {
@@ -148,7 +146,7 @@ public class PanelReflexScript : MonoBehaviour
 						topInstruction.text = (reflex1 * 1000).ToString("f2") + "ms";
 						LoadLevel();
 					}
-					else if(Physics.Raycast(ray, out hit) && hit.collider.name != "panel01" && reacted != trueBool) {
+					else if(Physics.Raycast(ray, out hit) && hit.collider.name != "panel01" && !reacted) {
 						topInstruction.enabled = true;
 						topInstruction.text = "Missed!";
 						missed = true;

@@ -149,11 +149,10 @@ public class main05 : MonoBehaviour {
 	}
 	
 	public virtual void SelectRandomTile(){ 
-		bool b = true;
 		// This happens before the called check, so a call with no tiles set up still records the
 		// time.
 		callTimeArray[gameNumber - 1] = realTime; //taking realTime at the moment of call
-		if(called == b){
+		if(called){
 			// Random.Range with ints leaves out the top value, giving 1 to quadAmount/2 to match
 			// names LQuad1..n and RQuad1..n.
 			int i = Random.Range(1,quadAmount/2 + 1);

@@ -86,7 +86,6 @@ public class main06Script : MonoBehaviour {
 	// Update is called once per frame
 	//checks if the player has tapped, checks for correct colour and makes time 
 	public void Update () {
-		bool t = true;
 		realTime += Time.deltaTime;
 
 		if (Input.GetKey (KeyCode.Escape)) {
@@ -194,7 +193,7 @@ public class main06Script : MonoBehaviour {
 		}
 
 		//check for false start
-		if (p1_failed == t && p2_failed == t && !failedCalled) {
+		if (p1_failed && p2_failed && !failedCalled) {
 			p1_colour = 10;
 			p2_colour = 10;
 			failedCalled = true;
@@ -204,7 +203,7 @@ public class main06Script : MonoBehaviour {
 
 		// && binds tighter than ||, so the round ends when both are correct, or when one is
 		// correct and the other has failed.
-		if (p1_correct == t && p2_correct == t || p1_correct && p2_failed || p1_failed && p2_correct) {
+		if (p1_correct && p2_correct || p1_correct && p2_failed || p1_failed && p2_correct) {
 			//change colours back
 			LoadLevel();
 		}

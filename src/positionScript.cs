@@ -299,9 +299,8 @@ public class positionScript : MonoBehaviour {
 	
 	//resets the main objects with a new chosen colour
 	public void LoadLevel() {
-		bool t = true;
 		Debug.Log ("Loaded Level");
-		topInstruction.enabled = t;
+		topInstruction.enabled = true;
 		topInstruction.color = Color.black;
 		roundInd.color = Color.black;
 		wrongColour = false;
@@ -317,7 +316,7 @@ public class positionScript : MonoBehaviour {
 		playedCall = false;
 		
 		// After a finished set, the counter is reset so a new set starts at round 0.
-		if (gameEnd == t) {
+		if (gameEnd) {
 			gameEnd = false;
 			gamesPlayed = 0;
 		}

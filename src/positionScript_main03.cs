@@ -460,8 +460,6 @@ public class positionScript_main03 : MonoBehaviour
 	/// name, so the name must stay as it is.
 	/// </summary>
 	public void LoadLevel(){
-		bool trueBool = true;
-
 		((Graphic)topInstruction).color = Color.black;
 		((Graphic)roundInd.GetComponent (typeof(Text))).color = Color.black;
 
@@ -483,7 +481,7 @@ public class positionScript_main03 : MonoBehaviour
 		playedCall = false;
 
 		// After a finished series, the counter restarts from zero.
-		if (gameEnd == trueBool) {
+		if (gameEnd) {
 			gameEnd = false;
 			gamesPlayed = 0;
 		}

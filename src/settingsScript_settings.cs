@@ -39,7 +39,6 @@ public partial class settingsScript_settings : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool ad = true;
 		if (Input.GetKey(KeyCode.Escape))
 		{
 			Application.LoadLevel("menuScene");
@@ -234,7 +233,7 @@ public partial class settingsScript_settings : MonoBehaviour
 		}
 		// The entered text is read from the label inside the input field, not from
 		// InputField.text.
-		if (apply == ad)
+		if (apply)
 		{
 			Text InputNumberText = null;
 			string tempText = null;
@@ -362,7 +361,6 @@ public partial class settingsScript_settings : MonoBehaviour
 	
 	public virtual void ClearData()
 	{
-		bool ab = true;
 		// Values below 10 clear the stats of one game, key prefix "main0" + number; 10 clears all
 		// six games unless gameSettings picks the settings reset.
 		if (otherPermSceneNumber < 10)
@@ -384,7 +382,7 @@ public partial class settingsScript_settings : MonoBehaviour
 			}
 			OpenCloseWarningDialogue("close");
 		}
-		else if (gameSettings == ab)
+		else if (gameSettings)
 		{
 			for (int i = 1; i <= 6; i++)
 			{

@@ -15,7 +15,6 @@ public class testScript_Main05 : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool ab = true;
 		if (Input.GetKey(KeyCode.Escape))
 		{
 			Application.LoadLevel("menuScene");
@@ -28,7 +27,7 @@ public class testScript_Main05 : MonoBehaviour
 				RaycastHit hit = new RaycastHit();
 				// A tap counts only on this tile's own collider, when it is the selected tile and
 				// main05 is waiting for a tap.
-				if ((Physics.Raycast(touch, out hit)) && hit.collider.name == gameObject.name && main05.selectedTile == gameObject.name && main05.readyToTap == ab)
+				if ((Physics.Raycast(touch, out hit)) && hit.collider.name == gameObject.name && main05.selectedTile == gameObject.name && main05.readyToTap)
 				{
 					gameObject.GetComponent<Renderer>().material.color = Color.black;
 					Debug.Log("found quad");

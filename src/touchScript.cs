@@ -47,17 +47,15 @@ public class touchScript : MonoBehaviour
 		{
 			Application.LoadLevel("menuScene");
 		}
-		bool ad = false;
 		// The cue shows once realTime passes colourChangeTime, unless the home button is being
 		// held.
-		if (!(realTime < colourChangeTime) && (ad == false) && homeTapped == false)
+		if (!(realTime < colourChangeTime) && homeTapped == false)
 		{
 			readyToTap = true;
 			if (tapped == 0)
 			{
 				((UnityEngine.UI.Image)foregroundImage).enabled = true;
 			}
-			ad = true;
 		}
 		// Taps in the first 0.3 s of a round are ignored, so the tap that ended the previous round
 		// does not count again.
