@@ -249,7 +249,7 @@ public class positionScript_main03 : MonoBehaviour
 
 		//if realTime < colourChangeTime then show black, hide colourSelector
 		if ((realTime >= colourChangeTime) && !earlyTap && !wrongColour) {
-			((Graphic)topInstruction).color = Color.white;
+			topInstruction.color = Color.white;
 			((Graphic)roundInd.GetComponent (typeof(Text))).color = Color.white;
 			// selectedColour is "null" after a wrong tap and "" during a reset, so none of these
 			// branches runs then.
@@ -426,7 +426,7 @@ public class positionScript_main03 : MonoBehaviour
 				// reflex1 stays 0 until a correct tile is hit; only a tap before the colour lands in
 				// the early-tap branch.
 				if ((reflex1 != 0) && (!gameEnd)) {
-					((Graphic)topInstruction).color = Color.white;
+					topInstruction.color = Color.white;
 					topInstruction.text = (reflex1 * 1000f).ToString("f0") + "ms";
 					reflexArray[gamesPlayed] = reflex1;
 
@@ -460,7 +460,7 @@ public class positionScript_main03 : MonoBehaviour
 	/// name, so the name must stay as it is.
 	/// </summary>
 	public void LoadLevel(){
-		((Graphic)topInstruction).color = Color.black;
+		topInstruction.color = Color.black;
 		((Graphic)roundInd.GetComponent (typeof(Text))).color = Color.black;
 
 		wrongColour = false;

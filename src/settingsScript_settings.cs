@@ -217,7 +217,7 @@ public partial class settingsScript_settings : MonoBehaviour
 				}
 			}
 			((Image)GameObject.Find("ClearSettings").GetComponent(typeof(Image))).enabled = true;
-			((Text)((Image)GameObject.Find("ClearSettings").GetComponent(typeof(Image))).GetComponentInChildren(typeof(Text))).enabled = true;
+			((Text)GameObject.Find("ClearSettings").GetComponent(typeof(Image)).GetComponentInChildren(typeof(Text))).enabled = true;
 			((Text)GameObject.Find("AllAverageText").GetComponent(typeof(Text))).enabled = true;
 			((Image)GameObject.Find("AllAverageField").GetComponent(typeof(Image))).enabled = true;
 			average.enabled = true;
@@ -226,7 +226,7 @@ public partial class settingsScript_settings : MonoBehaviour
 		{
 			Text average = (Text)GameObject.Find("AllAverageField").GetComponentInChildren(typeof(Text));
 			((Image)GameObject.Find("ClearSettings").GetComponent(typeof(Image))).enabled = false;
-			((Text)((Image)GameObject.Find("ClearSettings").GetComponent(typeof(Image))).GetComponentInChildren(typeof(Text))).enabled = false;
+			((Text)GameObject.Find("ClearSettings").GetComponent(typeof(Image)).GetComponentInChildren(typeof(Text))).enabled = false;
 			((Text)GameObject.Find("AllAverageText").GetComponent(typeof(Text))).enabled = false;
 			((Image)GameObject.Find("AllAverageField").GetComponent(typeof(Image))).enabled = false;
 			average.enabled = false;
@@ -296,7 +296,7 @@ public partial class settingsScript_settings : MonoBehaviour
 					// Halves with integer division, doubles, then the caller adds 2, so the stored
 					// count is always even: 7 becomes 3*2=6, stored as 8; 8 becomes 8, stored as
 					// 10.
-					tempNumb = ((int)Mathf.RoundToInt(int.Parse(tempText) / 2) * 2);
+					tempNumb = (Mathf.RoundToInt(int.Parse(tempText) / 2) * 2);
 					PlayerPrefs.SetInt("main05.tiles", tempNumb + 2);
 				}
 			}
@@ -344,7 +344,7 @@ public partial class settingsScript_settings : MonoBehaviour
 		{
 			newTile.name = "InputNumberTile_" + numberIndex;
 			(newTile.transform.Find("preText_inputNumber")).name = "preText_inputNumber_" + numberIndex;
-			((Transform)((Transform)newTile.transform.Find("InputField")).transform.Find("Text_inputNumber")).name = "Text_inputNumber_" + numberIndex;
+			newTile.transform.Find("InputField").transform.Find("Text_inputNumber").name = "Text_inputNumber_" + numberIndex;
 			// This scene-wide Find takes the first object still named "InputField", which is the
 			// one just created because earlier ones were already renamed.
 			GameObject.Find("InputField").name = "InputField_" + numberIndex;

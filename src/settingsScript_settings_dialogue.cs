@@ -12,7 +12,7 @@ public partial class settingsScript_settings : MonoBehaviour
 		bool open = openClose != "close";
 		gameSettings = openClose == "gameSettings";
 		((Image)GameObject.Find("WarningDialogue").GetComponent(typeof(Image))).enabled = open;
-		((Text)((Image)GameObject.Find("WarningDialogue").GetComponent(typeof(Image))).GetComponentInChildren(typeof(Text))).enabled = open;
+		((Text)GameObject.Find("WarningDialogue").GetComponent(typeof(Image)).GetComponentInChildren(typeof(Text))).enabled = open;
 		menuOpen = open;
 	}
 }

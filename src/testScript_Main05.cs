@@ -59,7 +59,7 @@ public class testScript_Main05 : MonoBehaviour
 	
 	public virtual void SendToMain05()
 	{
-		main05 mainRef = (main05)((main05)GameObject.Find("background").GetComponent(typeof(main05)));
+		main05 mainRef = (main05)GameObject.Find("background").GetComponent(typeof(main05));
 		mainRef.SelectRandomTile();
 	}
 	

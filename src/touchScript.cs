@@ -54,7 +54,7 @@ public class touchScript : MonoBehaviour
 			readyToTap = true;
 			if (tapped == 0)
 			{
-				((UnityEngine.UI.Image)foregroundImage).enabled = true;
+				foregroundImage.enabled = true;
 			}
 		}
 		// Taps in the first 0.3 s of a round are ignored, so the tap that ended the previous round
@@ -66,7 +66,7 @@ public class touchScript : MonoBehaviour
 				reflex = realTime - colourChangeTime;
 				tapped += 1;
 				readyToTap = false;
-				((UnityEngine.UI.Image)foregroundImage).enabled = false;
+				foregroundImage.enabled = false;
 				AdvanceLevel();
 				LoadLevel();
 			}
@@ -109,10 +109,10 @@ public class touchScript : MonoBehaviour
 		interSceneStorage = (GameObject.Find("DataStorage"));
 		UIForeground = (GameObject.Find("UIForeground"));
 		foregroundImage = (Image)UIForeground.GetComponent(typeof(Image));
-		((UnityEngine.UI.Image)foregroundImage).enabled = false;
+		foregroundImage.enabled = false;
 		UIBackground = (GameObject.Find("UIBackground"));
 		backgroundImage = (Image)UIBackground.GetComponent(typeof(Image));
-		((UnityEngine.UI.Image)backgroundImage).enabled = true;
+		backgroundImage.enabled = true;
 		((Text)GameObject.Find("upperInstruction").GetComponent(typeof(Text))).enabled = true;
 		((Text)GameObject.Find("upperInstruction").GetComponent(typeof(Text))).text = "Tap when White!";
 		((Text)GameObject.Find("upperInstruction").GetComponent(typeof(Text))).color = Color.white;
