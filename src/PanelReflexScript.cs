@@ -76,34 +76,23 @@ public class PanelReflexScript : MonoBehaviour
 		//set panel scale 
 		float height = Camera.main.orthographicSize * 2;
 		float width = height * Screen.width / Screen.height;
-		float scale;
-		float yScale;
-		
-		float scale0 = width/size.x;
-
 		Vector3 temp0 = panel01.transform.localScale;
-		temp0.x = scale0;
+		temp0.x = width/size.x;
 		panel01.transform.localScale = temp0;
 		
-		yScale = height/size.y;
-		
 		temp0 = panel01.transform.localScale;
-		temp0.y = yScale;
+		temp0.y = height/size.y;
 		panel01.transform.localScale = temp0;
 
 		// The first round waits 1 to 4 seconds; later rounds use a shorter delay set in LoadLevel.
 		colourChangeTime = Random.Range(1f, 4f);
 		
-		scale = width + 10;
-		
 		Vector3 temp1 = background.localScale;
-		temp1.x = scale;
+		temp1.x = width + 10;
 		background.localScale = temp1;
 		
-		yScale = height + 10;
-		
 		temp1 = background.localScale;
-		temp1.y = yScale;
+		temp1.y = height + 10;
 		background.localScale = temp1;
 
 		roundInd.text = "0/" + maxGames;
@@ -211,19 +200,12 @@ public class PanelReflexScript : MonoBehaviour
 		//set panel scale 
 		float height = Camera.main.orthographicSize * 2;
 		float width = height * Screen.width / Screen.height;
-		float scale;
-		float yScale;
-		
-		float scale0 = width/size.x;
-		
 		Vector3 temp0 = panel01.transform.localScale;
-		temp0.x = scale0;
+		temp0.x = width/size.x;
 		panel01.transform.localScale = temp0;
 		
-		yScale = height/size.y;
-		
 		temp0 = panel01.transform.localScale;
-		temp0.y = yScale;
+		temp0.y = height/size.y;
 		panel01.transform.localScale = temp0;
 
 		// The delay is 0.1 to 1.2 seconds in every round after the first.

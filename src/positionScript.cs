@@ -72,9 +72,8 @@ public class positionScript : MonoBehaviour {
 		// this gives 10 * 1080/1920 = 5.625.
 		float width = height * Screen.width / Screen.height;
 		
-		float squareSide = width;
 		Vector3 scale = colourSelector.localScale;
-		scale.x = squareSide;
+		scale.x = width;
 		scale.y = height / 2;
 		colourSelector.localScale = scale;
 		scale = red.localScale;

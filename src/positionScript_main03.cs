@@ -95,102 +95,72 @@ public class positionScript_main03 : MonoBehaviour
 		
 		// The selector fills the top half of the screen; each tile is a third of the width and a
 		// quarter of the height, so six tiles fill the bottom half.
-		float scale0 = height/2;
-		
 		temp0 = colourSelector.localScale;
-		temp0.y = scale0;
+		temp0.y = height/2;
 		colourSelector.localScale = temp0;
 		
 		//red
-		float scale1 = width/3;
-		
 		Vector3 temp1 = red.localScale;
-		temp1.x = scale1;
+		temp1.x = width/3;
 		red.localScale = temp1;
 		
-		float scale2 = height/4;
-		
 		temp1 = red.localScale;
-		temp1.y = scale2;
+		temp1.y = height/4;
 		red.localScale = temp1;
 		
 		//green
-		float scale3 = width/3;
-		
 		Vector3 temp2 = green.localScale;
-		temp2.x = scale3;
+		temp2.x = width/3;
 		green.localScale = temp2;
 		
-		float scale4 = height/4;
-		
 		temp2 = green.localScale;
-		temp2.y = scale4;
+		temp2.y = height/4;
 		green.localScale = temp2;
 		
 		//blue
-		float scale5 = width/3;
-		
 		Vector3 temp3 = blue.localScale;
-		temp3.x = scale5;
+		temp3.x = width/3;
 		blue.localScale = temp3;
 		
-		float scale6 = height/4;
-		
 		temp3 = blue.localScale;
-		temp3.y = scale6;
+		temp3.y = height/4;
 		blue.localScale = temp3;
 		
 		//cyan
-		float scale7 = width/3;
-		
 		Vector3 temp4 = cyan.localScale;
-		temp4.x = scale7;
+		temp4.x = width/3;
 		cyan.localScale = temp4;
 		
-		float scale8 = height/4;
-		
 		temp4 = cyan.localScale;
-		temp4.y = scale8;
+		temp4.y = height/4;
 		cyan.localScale = temp4;
 		
 		//magenta
-		float scale9 = width/3;
-		
 		Vector3 temp5 = magenta.localScale;
-		temp5.x = scale9;
+		temp5.x = width/3;
 		magenta.localScale = temp5;
 		
-		float scale10 = height/4;
-		
 		temp5 = magenta.localScale;
-		temp5.y = scale10;
+		temp5.y = height/4;
 		magenta.localScale = temp5;
 		
 		//yellow
-		float scale11 = width/3;
-		
 		Vector3 temp6 = yellow.localScale;
-		temp6.x = scale11;
+		temp6.x = width/3;
 		yellow.localScale = temp6;
 		
-		float scale12 = height/4;
-		
 		temp6 = yellow.localScale;
-		temp6.y = scale12;
+		temp6.y = height/4;
 		yellow.localScale = temp6;
 
 		//bar		
-		float scale13 = width + 10;
-		
 		Vector3 temp7 = bar.localScale;
-		temp7.x = scale13;
+		temp7.x = width + 10;
 		bar.localScale = temp7;
 		
-		float scale14 = height/100;
-
 		temp7 = bar.localScale;
 
-		temp7.y = scale14;
+		temp7.y = height/100;
 
 		bar.localScale = temp7;
 
