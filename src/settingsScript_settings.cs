@@ -52,24 +52,24 @@ public partial class settingsScript_settings : MonoBehaviour
 		// and the settings are saved below on this same frame.
 		if (Input.anyKeyDown)
 		{
-			bool ac = false;
-			int ab = 0;
+			bool done = false;
+			int tile = 0;
 			// The loop always ends: it stops at the first active entry or at index 3, and
 			// tileActiveArray must hold at least four entries.
-			while (!ac)
+			while (!done)
 			{
-				if (tileActiveArray[ab])
+				if (tileActiveArray[tile])
 				{
-					ac = true;
+					done = true;
 				}
-				else if ((tileActiveArray[ab] == false) && ab == 3)
+				else if ((tileActiveArray[tile] == false) && tile == 3)
 				{
 					apply = true;
-					ac = true;
+					done = true;
 				}
 				else
 				{
-					ab += 1;
+					tile += 1;
 				}
 			}
 		}

@@ -123,19 +123,19 @@ public class touchScript : MonoBehaviour
 		{
 			// DataStorage is kept across the load so the finish scene can read the result.
 			DontDestroyOnLoad((interSceneStorage));
-			float tempAverage = PlayerPrefs.GetFloat("main01.TotalSeconds");
+			float totalSeconds = PlayerPrefs.GetFloat("main01.TotalSeconds");
 			float gameSeconds = 0;
 			for (int i = 0; i < (reactionArray).Length; i++)
 			{
-				tempAverage = tempAverage + reactionArray[i];
+				totalSeconds = totalSeconds + reactionArray[i];
 				gameSeconds = gameSeconds + reactionArray[i];
 			}
-			PlayerPrefs.SetFloat("main01.TotalSeconds", tempAverage);
-			int tempTotal = PlayerPrefs.GetInt("main01.TotalGames");
+			PlayerPrefs.SetFloat("main01.TotalSeconds", totalSeconds);
+			int totalGames = PlayerPrefs.GetInt("main01.TotalGames");
 			// TotalGames counts rounds, not sessions, so TotalSeconds / TotalGames gives seconds
 			// per round.
-			tempTotal = tempTotal + maxGames;
-			PlayerPrefs.SetInt("main01.TotalGames", tempTotal);
+			totalGames = totalGames + maxGames;
+			PlayerPrefs.SetInt("main01.TotalGames", totalGames);
 			finishedAverage = true;
             finishedAverage02 = true;
 			dataStorage.sceneNumber = 1;
